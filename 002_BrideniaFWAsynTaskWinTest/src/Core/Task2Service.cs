@@ -63,7 +63,7 @@ namespace Bridenia.FW.AsynTask.WinTest.Core
                             t = subTaskMain.RunAsync(fd);
                         }
                         while (!(t != null && subTaskMain.Status == TaskStatus.Created));
-                        t.Wait();
+                        t.Wait(taskMain.CancelToken.Token);
 
                         taskMain.RunProgressReportEnd(i + 1, "Task2Service.DoTaskAsync - " + listDates[i].ToString("yyyy-MM-dd"), listDates[i].ToString("yyyy-MM-dd"));
                     }

@@ -57,7 +57,7 @@ namespace Bridenia.FW.AsynTask.WinTest.Core
                             t = subTaskMain.RunAsync(sText[i].ToString());
                         }
                         while (!(t != null && subTaskMain.Status == TaskStatus.Created));
-                        t.Wait();
+                        t.Wait(taskMain.CancelToken.Token);
 
                         taskMain.RunProgressReportEnd(i + 1, "Task4Service.DoTaskAsync - " + sText[i].ToString(), sText[i].ToString());
                     }

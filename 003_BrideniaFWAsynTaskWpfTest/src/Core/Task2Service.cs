@@ -74,7 +74,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
 
                         // Waits for the sub-job so that items run strictly one after another and
                         // end reports stay in order.
-                        subTask.Wait();
+                        subTask.Wait(taskMain.CancelToken.Token);
 
                         taskMain.RunProgressReportEnd(i + 1, "Task2Service.DoTaskAsync - " + listDates[i].ToString("yyyy-MM-dd"), listDates[i].ToString("yyyy-MM-dd"));
                     }

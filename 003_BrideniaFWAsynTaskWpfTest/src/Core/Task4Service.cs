@@ -68,7 +68,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
 
                         // Waits for the character's sub-job before reporting the character ended
                         // and moving on.
-                        subTask.Wait();
+                        subTask.Wait(taskMain.CancelToken.Token);
 
                         taskMain.RunProgressReportEnd(i + 1, "Task4Service.DoTaskAsync - " + sText[i].ToString(), sText[i].ToString());
                     }

@@ -1,4 +1,5 @@
 using Bridenia.FW.AsynTaskWin.WinTest;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Bridenia.FW.AsynTask.Tests
@@ -23,6 +24,21 @@ namespace Bridenia.FW.AsynTask.Tests
 
             model.EnabledCommmand.Execute(null);
             Assert.False(model.DifCommmand.CanExecute(null));
+        }
+
+        [Fact]
+        public void Progress_RisesOneStepASecond()
+        {
+            var model = new TestViewModel();
+            var changed = 0;
+            model.PropertyChanged += (s, e) => changed += e.PropertyName == "Progress" ? 1 : 0;
+
+            Assert.True(model.ProgressCommmand.CanExecute(null));
+            // The command runs for 101 seconds; the test watches its first steps only.
+            Task.Run(() => model.ProgressCommmand.Execute(null));
+            TestHelper.WaitFor(() => model.Progress >= 2, 10);
+
+            Assert.True(changed >= 2);
         }
     }
 }

@@ -165,9 +165,7 @@ namespace Bridenia.FW.AsynTask.ViewModel
 
         private void TaskManagement_ProgressStart(TaskProgressChangedEventArgs<TProgress> e)
         {
-            DataProgress.DataTask.ItemName = e.Name;
-            DataProgress.DataTask.CurrentItem = e.ItemId;
-            DataProgress.DataTask.SetDateStartItem(e.ItemId, e.TimeExecution);
+            WriteProgressStart(DataProgress.DataTask, e);
 
             if (TaskProgressStart != null)
                 TaskProgressStart(this, e);
@@ -175,8 +173,7 @@ namespace Bridenia.FW.AsynTask.ViewModel
 
         private void TaskManagement_ProgressEnd(TaskProgressChangedEventArgs<TProgress> e)
         {
-            DataProgress.DataTask.CurrentItem = e.ItemId;
-            DataProgress.DataTask.SetDateEndItem(e.ItemId, e.TimeExecution);
+            WriteProgressEnd(DataProgress.DataTask, e);
 
             if (TaskProgressEnd != null)
                 TaskProgressEnd(this, e);
@@ -192,8 +189,7 @@ namespace Bridenia.FW.AsynTask.ViewModel
             if (eResult == null)
                 eResult = new TaskCompletedEventArgs<TResult>(e.Error, e.Cancelled, e.Sucess, e.DateStart, e.DateEnd, default(TResult));
 
-            DataProgress.DataTask.DateRange = new TaskDateRange(e.DateStart, e.DateEnd);
-            DataProgress.DataTask.SetDateEndItemsStarted();
+            WriteCompleted(DataProgress.DataTask, e);
             DataProgress.IsBusy = false;
 
             if (e.Cancelled)
@@ -230,9 +226,7 @@ namespace Bridenia.FW.AsynTask.ViewModel
 
         private void SubTaskManagement_ProgressStart(TaskProgressChangedEventArgs<object> e)
         {
-            DataProgress.DataSubTask.ItemName = e.Name;
-            DataProgress.DataSubTask.CurrentItem = e.ItemId;
-            DataProgress.DataSubTask.SetDateStartItem(e.ItemId, e.TimeExecution);
+            WriteProgressStart(DataProgress.DataSubTask, e);
 
             if (SubTaskProgressStart != null)
                 SubTaskProgressStart(this, e);
@@ -240,8 +234,7 @@ namespace Bridenia.FW.AsynTask.ViewModel
 
         private void SubTaskManagement_ProgressEnd(TaskProgressChangedEventArgs<object> e)
         {
-            DataProgress.DataSubTask.CurrentItem = e.ItemId;
-            DataProgress.DataSubTask.SetDateEndItem(e.ItemId, e.TimeExecution);
+            WriteProgressEnd(DataProgress.DataSubTask, e);
 
             if (SubTaskProgressEnd != null)
                 SubTaskProgressEnd(this, e);
@@ -249,11 +242,33 @@ namespace Bridenia.FW.AsynTask.ViewModel
 
         private void SubTaskManagement_Completed(TaskCompletedEventArgs e)
         {
-            DataProgress.DataSubTask.DateRange = new TaskDateRange(e.DateStart, e.DateEnd);
-            DataProgress.DataSubTask.SetDateEndItemsStarted();
+            WriteCompleted(DataProgress.DataSubTask, e);
 
             if (SubTaskCompleted != null)
                 SubTaskCompleted(this, new TaskProgressChangedEventArgs(DataProgress.DataSubTask.Percentage, e.DateEnd.Value));
+        }
+
+        private static void WriteProgressStart(DataTaskProgressViewModel data, TaskProgressChangedEventArgs e)
+        {
+            data.ItemName = e.Name;
+            data.CurrentItem = e.ItemId;
+            data.SetDateStartItem(e.ItemId, e.TimeExecution);
+        }
+
+        private static void WriteProgressEnd(DataTaskProgressViewModel data, TaskProgressChangedEventArgs e)
+        {
+            data.CurrentItem = e.ItemId;
+            data.SetDateEndItem(e.ItemId, e.TimeExecution);
+        }
+
+        /// <summary>
+        /// Takes the start and end times of the run, which close the items left open and give the
+        /// start and total time texts.
+        /// </summary>
+        private static void WriteCompleted(DataTaskProgressViewModel data, TaskCompletedEventArgs e)
+        {
+            data.DateRange = new TaskDateRange(e.DateStart, e.DateEnd);
+            data.SetDateEndItemsStarted();
         }
     }
 }

@@ -191,20 +191,11 @@ namespace Bridenia.FW.AsynTask.ViewModel
 
             WriteCompleted(DataProgress.DataTask, e);
             DataProgress.IsBusy = false;
-
-            if (e.Cancelled)
-            {
-                DataProgress.Status = TaskStatus.Canceled;
-            }
-            else if (e.Sucess)
-            {
-                DataProgress.Status = TaskStatus.RanToCompletion;
-            }
-            else
-            {
-                DataProgress.Status = TaskStatus.Faulted;
+            // TaskManagement sets its Status (Canceled, Faulted or RanToCompletion) before it calls
+            // back, and only a fault comes with an error.
+            DataProgress.Status = m_taskManagement.Status;
+            if (e.Error != null)
                 DataProgress.Error = TaskManagementHelper.ToStringException(DataProgress.DataTask.Name, e.Error).ToString();
-            }
 
             if (TaskCompleted != null)
                 TaskCompleted(this, eResult);

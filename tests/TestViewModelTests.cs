@@ -34,8 +34,9 @@ namespace Bridenia.FW.AsynTask.Tests
             model.PropertyChanged += (s, e) => changed += e.PropertyName == "Progress" ? 1 : 0;
 
             Assert.True(model.ProgressCommmand.CanExecute(null));
-            // The command runs for 101 seconds; the test watches its first steps only.
-            Task.Run(() => model.ProgressCommmand.Execute(null));
+            // The steps go on for 101 seconds; the command returns long before, leaving the caller
+            // (the UI thread) free, and the test watches the first steps only.
+            Assert.True(Task.Run(() => model.ProgressCommmand.Execute(null)).Wait(5000));
             TestHelper.WaitFor(() => model.Progress >= 2, 10);
 
             Assert.True(changed >= 2);

@@ -144,17 +144,17 @@ namespace Bridenia.FW.AsynTaskWin.WinTest
             IsCancelPossible = !IsCancelPossible;
         }
 
-        private void ProgressDo()
+        private async void ProgressDo()
         {
             // The loop runs 101 times (0 through 100 inclusive), so Progress rises by 101 from its
-            // starting value, and each pass sleeps one second.
+            // starting value, and each pass waits one second.
             for (int i = 0; i <= 100; i++)
             {
                 Progress = Progress + 1;
 
-                // Sleep blocks the calling thread; run from the UI thread, the form stays
-                // unresponsive for about 101 seconds.
-                System.Threading.Thread.Sleep(1000);
+                // The wait is awaited, so the calling (UI) thread stays free and the steps go on
+                // in its context.
+                await System.Threading.Tasks.Task.Delay(1000);
             }
         }
 

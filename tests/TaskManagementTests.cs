@@ -55,6 +55,55 @@ namespace Bridenia.FW.AsynTask.Tests
         }
 
         [Fact]
+        public void AwaitedRun_HasEndedItsCompletionAndCanRunAgain()
+        {
+            var completions = 0;
+            var task = new TaskManagement<int, string, string>((t, a) => Task.FromResult("run " + a));
+            task.SetMethodsCallback(null, e =>
+            {
+                Thread.Sleep(100);
+                Interlocked.Increment(ref completions);
+            }, null, null, null);
+
+            Assert.Equal("run 1", task.RunResultAsync(1).Result);
+
+            Assert.Equal(1, completions);
+            Assert.False(task.IsBusy);
+            Assert.Equal(TaskStatus.RanToCompletion, task.Status);
+            Assert.Equal("run 2", task.RunResultAsync(2).Result);
+        }
+
+        [Fact]
+        public void ParallelJob_KeepsTheTimesOfItemsReportedFromSeveralThreads()
+        {
+            var task = new TaskManagement<int, string, string>((t, a) => Task.Run(() =>
+            {
+                t.RunProgressConfig(a);
+                var go = new ManualResetEventSlim();
+                var workers = Enumerable.Range(1, 4).Select(first => new Thread(() =>
+                {
+                    go.Wait();
+                    for (int i = first; i <= a; i += 4)
+                    {
+                        t.RunProgressReportStart(i, "item", "s");
+                        t.RunProgressReportEnd(i, "item", "e");
+                    }
+                })).ToList();
+                workers.ForEach(w => w.Start());
+                go.Set();
+                workers.ForEach(w => w.Join());
+                return "done";
+            }));
+            task.IsParallel = true;
+            task.SetMethodsCallback(null, null, null, null, null);
+
+            Assert.Equal("done", task.RunResultAsync(20000).Result);
+
+            Assert.Equal(20000, task.DateRangeItem.Count);
+            Assert.All(task.DateRangeItem.Values, r => Assert.NotNull(r.DateEnd));
+        }
+
+        [Fact]
         public void EachKindOfJob_RunsItsOwnDelegateAndCompletes()
         {
             var seen = new ConcurrentQueue<string>();

@@ -189,12 +189,13 @@ namespace Bridenia.FW.AsynTask.TaskRun
                     Exception ex2 = ex;
        
                     // In the case of aggregate exceptions, get the main information
+                    AggregateException flattened = null;
                     if (ex2 is AggregateException)
                     {
                         AggregateException ex3 = (AggregateException)ex2;
 
                         // Get all the inner exceptions.
-                        ex2 = ex3.Flatten();
+                        ex2 = flattened = ex3.Flatten();
                     }
 
                     while (ex2 != null)
@@ -226,6 +227,16 @@ namespace Bridenia.FW.AsynTask.TaskRun
                         {
                             //We don't need to go for the inner exception
                             ex2 = null;
+                        }
+                    }
+
+                    // The loop follows the first inner exception of an aggregate; the others are
+                    // written after it, each with its own chain.
+                    if (flattened != null)
+                    {
+                        foreach (Exception inner in flattened.InnerExceptions.Skip(1))
+                        {
+                            sbHistory.Append(ToStringException(null, inner, false));
                         }
                     }
                 }

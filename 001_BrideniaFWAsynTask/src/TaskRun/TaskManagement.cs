@@ -184,16 +184,28 @@ namespace Bridenia.FW.AsynTask.TaskRun
             var dtStart = DateTime.Now;
 
             InitilizeRun(dtStart);
-            var task = DoTaskWithouParameterAsync((ITaskManagement<TArgument, TResult, TProgress>)this);
+            Task task;
+            try
+            {
+                task = DoTaskWithouParameterAsync((ITaskManagement<TArgument, TResult, TProgress>)this);
+            }
+            catch
+            {
+                // A delegate of another shape is null, and one may throw before it returns a
+                // task: no run is under way, so the job is not left busy.
+                IsBusy = false;
+                throw;
+            }
             if (Scheduler == null)
             {
                 // Completion handling is attached as a continuation, so IsBusy, Status and the
-                // callbacks are updated after the job ends, on Scheduler when one is given.
-                task.ContinueWith(t => TaskCompleted(task, dtStart));
+                // callbacks are updated after the job ends, on Scheduler when one is given; the
+                // task returned ends with the job's own outcome once that handling is done.
+                task = task.ContinueWith(t => { TaskCompleted(t, dtStart); return t; }).Unwrap();
             }
             else
             {
-                task.ContinueWith(t => TaskCompleted(task, dtStart), Scheduler);
+                task = task.ContinueWith(t => { TaskCompleted(t, dtStart); return t; }, Scheduler).Unwrap();
             }
 
             return task;
@@ -210,14 +222,23 @@ namespace Bridenia.FW.AsynTask.TaskRun
             var dtStart = DateTime.Now;
 
             InitilizeRun(dtStart);
-            var task = DoTaskAsync((ITaskManagement<TArgument, TResult, TProgress>)this, parameter);
+            Task task;
+            try
+            {
+                task = DoTaskAsync((ITaskManagement<TArgument, TResult, TProgress>)this, parameter);
+            }
+            catch
+            {
+                IsBusy = false;
+                throw;
+            }
             if (Scheduler == null)
             {
-                task.ContinueWith(t => TaskCompleted(task, dtStart));
+                task = task.ContinueWith(t => { TaskCompleted(t, dtStart); return t; }).Unwrap();
             }
             else
             {
-                task.ContinueWith(t => TaskCompleted(task, dtStart), Scheduler);
+                task = task.ContinueWith(t => { TaskCompleted(t, dtStart); return t; }, Scheduler).Unwrap();
             }
 
             return task;
@@ -243,14 +264,23 @@ namespace Bridenia.FW.AsynTask.TaskRun
             var dtStart = DateTime.Now;
 
             InitilizeRun(dtStart);
-            var task = DoTaskResultWithouParameterAsync((ITaskManagement<TArgument, TResult, TProgress>)this);
+            Task<TResult> task;
+            try
+            {
+                task = DoTaskResultWithouParameterAsync((ITaskManagement<TArgument, TResult, TProgress>)this);
+            }
+            catch
+            {
+                IsBusy = false;
+                throw;
+            }
             if (Scheduler == null)
             {
-                task.ContinueWith(t => TaskCompletedResult(task, dtStart));
+                task = task.ContinueWith(t => { TaskCompletedResult(t, dtStart); return t; }).Unwrap();
             }
             else
             {
-                task.ContinueWith(t => TaskCompletedResult(task, dtStart), Scheduler);
+                task = task.ContinueWith(t => { TaskCompletedResult(t, dtStart); return t; }, Scheduler).Unwrap();
             }
 
             return task;
@@ -268,14 +298,23 @@ namespace Bridenia.FW.AsynTask.TaskRun
             var dtStart = DateTime.Now;
 
             InitilizeRun(dtStart);
-            var task = DoTaskResultAsync((ITaskManagement<TArgument, TResult, TProgress>)this, parameter);
+            Task<TResult> task;
+            try
+            {
+                task = DoTaskResultAsync((ITaskManagement<TArgument, TResult, TProgress>)this, parameter);
+            }
+            catch
+            {
+                IsBusy = false;
+                throw;
+            }
             if (Scheduler == null)
             {
-                task.ContinueWith(t => TaskCompletedResult(task, dtStart));
+                task = task.ContinueWith(t => { TaskCompletedResult(t, dtStart); return t; }).Unwrap();
             }
             else
             {
-                task.ContinueWith(t => TaskCompletedResult(task, dtStart), Scheduler);
+                task = task.ContinueWith(t => { TaskCompletedResult(t, dtStart); return t; }, Scheduler).Unwrap();
             }
 
 
@@ -371,7 +410,8 @@ namespace Bridenia.FW.AsynTask.TaskRun
             }
             // The end time is stamped even when progress reporting is off, so per-item durations
             // are still recorded for callers that read DateRangeItem directly.
-            SetDateEndItem(itemId, DateTime.Now);
+            var dateEnd = DateTime.Now;
+            SetDateEndItem(itemId, dateEnd);
             
             if (CanReportProgress)
             {
@@ -391,15 +431,15 @@ namespace Bridenia.FW.AsynTask.TaskRun
                 // TProgress type.
                 if (IsSubTask)
                 {
-                    // The entry for itemId always exists here because SetDateEndItem just created
-                    // or updated it, so DateEnd.Value is never null at this point.
+                    // The time just stamped is reported, so the dictionary, which items of a
+                    // parallel job write from several threads, is not read here.
                     ProviderSubTaskProgressEnd.Report(new TaskProgressChangedEventArgs<object>(percentage, itemId, name,
-                        DateRangeItem[itemId].DateEnd.Value, userState));
+                        dateEnd, userState));
                 }
                 else
                 {
                     ProviderTaskProgressEnd.Report(new TaskProgressChangedEventArgs<TProgress>(percentage, itemId,
-                        name, DateRangeItem[itemId].DateEnd.Value, userState));
+                        name, dateEnd, userState));
                 }
             }
         }
@@ -414,7 +454,8 @@ namespace Bridenia.FW.AsynTask.TaskRun
             {
                 itemId = ItemMax;
             }
-            SetDateEndItem(itemId, DateTime.Now);
+            var dateEnd = DateTime.Now;
+            SetDateEndItem(itemId, dateEnd);
 
             if (CanReportProgress)
             {
@@ -430,12 +471,12 @@ namespace Bridenia.FW.AsynTask.TaskRun
                 if (IsSubTask)
                 {
                     ProviderSubTaskProgressEnd.Report(new TaskProgressChangedEventArgs<object>(percentage, itemId, name,
-                        DateRangeItem[itemId].DateEnd.Value, userState));
+                        dateEnd, userState));
                 }
                 else
                 {
                     ProviderTaskProgressEnd.Report(new TaskProgressChangedEventArgs<TProgress>(percentage, itemId,
-                        name, DateRangeItem[itemId].DateEnd.Value, (TProgress)userState));
+                        name, dateEnd, (TProgress)userState));
                 }
             }
         }
@@ -497,7 +538,8 @@ namespace Bridenia.FW.AsynTask.TaskRun
 
             // The start time is stored before the pause/cancel check, so time spent paused counts
             // toward this item's duration.
-            SetDateStartItem(itemId, DateTime.Now);
+            var dateStart = DateTime.Now;
+            SetDateStartItem(itemId, dateStart);
             // Each item start is a checkpoint: the helper is given this job, 5000 and true, and
             // the shown code passes no other pause or cancel check to it, so Pause and Cancel are
             // seen only as items begin.
@@ -517,12 +559,12 @@ namespace Bridenia.FW.AsynTask.TaskRun
                 if (IsSubTask)
                 {
                     ProviderSubTaskProgressStart.Report(new TaskProgressChangedEventArgs<object>(percentage, itemId,
-                        name, DateRangeItem[itemId].DateStart, userState));
+                        name, dateStart, userState));
                 }
                 else
                 {
                     ProviderTaskProgressStart.Report(new TaskProgressChangedEventArgs<TProgress>(percentage, itemId,
-                        name, DateRangeItem[itemId].DateStart, userState));
+                        name, dateStart, userState));
                 }
             }
         }
@@ -539,7 +581,8 @@ namespace Bridenia.FW.AsynTask.TaskRun
                 itemId = ItemMax;
             }
 
-            SetDateStartItem(itemId, DateTime.Now);
+            var dateStart = DateTime.Now;
+            SetDateStartItem(itemId, dateStart);
             TaskManagementHelper.CheckTaskPauseCancel(this, 5000, true);
 
             if (CanReportProgress)
@@ -567,12 +610,12 @@ namespace Bridenia.FW.AsynTask.TaskRun
                 if (IsSubTask)
                 {
                     ProviderSubTaskProgressStart.Report(new TaskProgressChangedEventArgs<object>(percentage, itemId,
-                        name, DateRangeItem[itemId].DateStart, userState));
+                        name, dateStart, userState));
                 }
                 else
                 {
                     ProviderTaskProgressStart.Report(new TaskProgressChangedEventArgs<TProgress>(percentage, itemId,
-                        name, DateRangeItem[itemId].DateStart, (TProgress)userState));
+                        name, dateStart, (TProgress)userState));
                 }
             }
         }
@@ -990,18 +1033,20 @@ namespace Bridenia.FW.AsynTask.TaskRun
 
         private void SetDateEndItem(int itemId, DateTime? dateEnd)
         {
-
-            if (DateRangeItem.ContainsKey(itemId))
+            // The items of a parallel job report from several threads at once.
+            lock (DateRangeItem)
             {
-                DateRangeItem[itemId].DateEnd = dateEnd;
+                if (DateRangeItem.ContainsKey(itemId))
+                {
+                    DateRangeItem[itemId].DateEnd = dateEnd;
+                }
+                else
+                {
+                    // An end report without a prior start creates an entry whose start equals its
+                    // end, giving a zero duration.
+                    DateRangeItem.Add(itemId, new TaskDateRange(dateEnd.HasValue ? dateEnd.Value : DateTime.Now, dateEnd));
+                }
             }
-            else
-            {
-                // An end report without a prior start creates an entry whose start equals its end,
-                // giving a zero duration.
-                DateRangeItem.Add(itemId, new TaskDateRange(dateEnd.HasValue ? dateEnd.Value : DateTime.Now, dateEnd));
-            }
-
         }
 
         private void SetDateEndItemsStarted(DateTime? dateEnd)
@@ -1035,13 +1080,16 @@ namespace Bridenia.FW.AsynTask.TaskRun
 
         private void SetDateStartItem(int itemId, DateTime dateStart)
         {
-            if (DateRangeItem.ContainsKey(itemId))
+            lock (DateRangeItem)
             {
-                DateRangeItem[itemId].DateStart = dateStart;
-            }
-            else
-            {
-                DateRangeItem.Add(itemId, new TaskDateRange(dateStart, null));
+                if (DateRangeItem.ContainsKey(itemId))
+                {
+                    DateRangeItem[itemId].DateStart = dateStart;
+                }
+                else
+                {
+                    DateRangeItem.Add(itemId, new TaskDateRange(dateStart, null));
+                }
             }
         }
     }

@@ -340,6 +340,7 @@ namespace Bridenia.FW.AsynTask.WpfTest
                     break;
 
                 case "Test4":
+                    txtTest4.Document.Blocks.Clear();
                     // Test4's result is a single string, so it is reset to null rather than to an
                     // empty list.
                     m_mainViewModel.Model4 = null;

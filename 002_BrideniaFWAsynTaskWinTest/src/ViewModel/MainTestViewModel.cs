@@ -177,13 +177,13 @@ namespace Bridenia.FW.AsynTask.WinTest.ViewModel
                 {
                     if (m_instance == null)
                     {
-                        // The field is set before Initialize runs, so a thread passing the
-                        // unlocked outer check can receive the instance before Initialize has
-                        // finished.
-                        m_instance = new MainTestViewModel();
+                        // The field is set only after Initialize has run, so a thread passing the
+                        // unlocked outer check never receives an instance that is not ready.
+                        var instance = new MainTestViewModel();
                         // Initialize is called only here, so instances made with the public
                         // constructor are never initialized through this path.
-                        m_instance.Initialize();
+                        instance.Initialize();
+                        m_instance = instance;
                     }
                 }
             }

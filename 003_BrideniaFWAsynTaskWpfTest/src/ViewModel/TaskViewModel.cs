@@ -142,10 +142,12 @@ namespace Bridenia.FW.AsynTask.WpfTest.ViewModel
                 {
                     if (m_instance == null)
                     {
-                        m_instance = new TaskViewModel();
+                        var instance = new TaskViewModel();
                         // Initialize runs once, only on the instance created here, and inside the
-                        // lock.
-                        m_instance.Initialize();
+                        // lock; the instance is published only after it, so the unlocked outer
+                        // test never hands out one that is not ready.
+                        instance.Initialize();
+                        m_instance = instance;
                     }
                 }
             }

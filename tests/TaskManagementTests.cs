@@ -273,6 +273,53 @@ namespace Bridenia.FW.AsynTask.Tests
         }
 
         [Fact]
+        public void SubJobSetFromTheJobThread_ReportsInOrderOnTheParentContext()
+        {
+            var parent = new TaskManagement<int, string, string>((t, a) => Task.Run(() =>
+            {
+                var child = new TaskManagement<int, string, string>(CountAsync);
+                t.SetSubTask(child);
+                child.RunResultAsync(a).Wait();
+                return "parent done";
+            }));
+            var seen = new ConcurrentQueue<string>();
+            var testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new OrderedContext());
+            parent.SetSubTaskMethodsCallback(null, null, null, null,
+                e => seen.Enqueue("start " + e.ItemId + (SynchronizationContext.Current is OrderedContext ? "" : " off")),
+                e => seen.Enqueue("end " + e.ItemId + (SynchronizationContext.Current is OrderedContext ? "" : " off")));
+            SynchronizationContext.SetSynchronizationContext(testContext);
+
+            Assert.Equal("parent done", parent.RunResultAsync(200).Result);
+            TestHelper.WaitFor(() => seen.Count == 400);
+
+            Assert.Equal(Enumerable.Range(1, 200).SelectMany(i => new[] { "start " + i, "end " + i }), seen);
+        }
+
+        /// <summary>
+        /// Runs what is posted to it one at a time, in order, as a UI thread does.
+        /// </summary>
+        private sealed class OrderedContext : SynchronizationContext
+        {
+            private readonly BlockingCollection<Action> m_posted = new BlockingCollection<Action>();
+
+            public OrderedContext()
+            {
+                new Thread(() =>
+                {
+                    SetSynchronizationContext(this);
+                    foreach (var action in m_posted.GetConsumingEnumerable())
+                        action();
+                }) { IsBackground = true }.Start();
+            }
+
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                m_posted.Add(() => callback(state));
+            }
+        }
+
+        [Fact]
         public void SubJobProperty_IsReadAndSetByExpression()
         {
             var parent = new TaskManagement<int, string, string>((t, a) => Task.FromResult(""));

@@ -668,6 +668,8 @@ namespace Bridenia.FW.AsynTask.TaskRun
             Action<TaskProgressChangedEventArgs<object>> methodReportProgressStart,
             Action<TaskProgressChangedEventArgs<object>> methodReportProgressEnd)
         {
+            // Kept for SetSubTask: a sub-job set later from a job's thread reports on this context.
+            m_subTaskContext = SynchronizationContext.Current;
             MethodSubTaskExecutionStarted = methodStarted;
             MethodSubTaskExecutionCompleted = methodCompleted;
             MethodSubTaskExecutionCompletedResult = methodCompletedResult;
@@ -724,10 +726,15 @@ namespace Bridenia.FW.AsynTask.TaskRun
                     null);
                 // The parent passes on its sub-job callbacks as they stand now;
                 // SetSubTaskMethodsCallback must be called on the parent before SetSubTask, or the
-                // child is wired to null handlers.
+                // child is wired to null handlers. The child's progress is set up on the context
+                // the parent's callbacks were given on, so its reports reach them there, in order,
+                // even when the sub-job is set from a job's pool thread.
+                var context = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(m_subTaskContext);
                 subTask.SetSubTaskMethodsCallback(MethodSubTaskExecutionStarted, MethodSubTaskExecutionCompleted,
                     MethodSubTaskExecutionCompletedResult, MethodSubTaskProgressConfig, MethodSubTaskReportProgressStart,
                     MethodSubTaskReportProgressEnd);
+                SynchronizationContext.SetSynchronizationContext(context);
             }
 
             OnSubTaskChanged();
@@ -984,6 +991,7 @@ namespace Bridenia.FW.AsynTask.TaskRun
         }
 
         private object m_subTask;
+        private SynchronizationContext m_subTaskContext;
         private CancellationTokenSource m_cancelToken;
         private const int MAX_PROGRESS = 100;
         private async Task ExecuteSync(Action<TaskCompletedEventArgs> actionMethod, TaskCompletedEventArgs e)

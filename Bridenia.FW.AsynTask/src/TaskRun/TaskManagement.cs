@@ -162,9 +162,7 @@ namespace Bridenia.FW.AsynTask.TaskRun
                     return null;
                 }
 
-                var result = (ITaskManagement<TSubArgument, TSubResult, TSubProgress>)m_subTask;
-
-                return result;
+                return (ITaskManagement<TSubArgument, TSubResult, TSubProgress>)m_subTask;
             }
             catch
             {
@@ -187,7 +185,7 @@ namespace Bridenia.FW.AsynTask.TaskRun
             Task task;
             try
             {
-                task = DoTaskWithouParameterAsync((ITaskManagement<TArgument, TResult, TProgress>)this);
+                task = DoTaskWithouParameterAsync(this);
             }
             catch
             {
@@ -225,7 +223,7 @@ namespace Bridenia.FW.AsynTask.TaskRun
             Task task;
             try
             {
-                task = DoTaskAsync((ITaskManagement<TArgument, TResult, TProgress>)this, parameter);
+                task = DoTaskAsync(this, parameter);
             }
             catch
             {
@@ -267,7 +265,7 @@ namespace Bridenia.FW.AsynTask.TaskRun
             Task<TResult> task;
             try
             {
-                task = DoTaskResultWithouParameterAsync((ITaskManagement<TArgument, TResult, TProgress>)this);
+                task = DoTaskResultWithouParameterAsync(this);
             }
             catch
             {
@@ -301,7 +299,7 @@ namespace Bridenia.FW.AsynTask.TaskRun
             Task<TResult> task;
             try
             {
-                task = DoTaskResultAsync((ITaskManagement<TArgument, TResult, TProgress>)this, parameter);
+                task = DoTaskResultAsync(this, parameter);
             }
             catch
             {
@@ -540,9 +538,8 @@ namespace Bridenia.FW.AsynTask.TaskRun
             // toward this item's duration.
             var dateStart = DateTime.Now;
             SetDateStartItem(itemId, dateStart);
-            // Each item start is a checkpoint: the helper is given this job, 5000 and true, and
-            // the shown code passes no other pause or cancel check to it, so Pause and Cancel are
-            // seen only as items begin.
+            // Each item start is a checkpoint, and the only one: Pause and Cancel are seen only as
+            // items begin.
             TaskManagementHelper.CheckTaskPauseCancel(this, 5000, true);
 
             if (CanReportProgress)
@@ -750,7 +747,7 @@ namespace Bridenia.FW.AsynTask.TaskRun
 
                 // This expression is used only to get the name DateRangeItem, so that dictionary
                 // lookups can be special-cased below.
-                var perp = (Expression<Func<ITaskManagement<TArgument, TResult, TProgress>, object>>)(t => t.DateRangeItem);
+                var dateRangeItemExpression = (Expression<Func<ITaskManagement<TArgument, TResult, TProgress>, object>>)(t => t.DateRangeItem);
 
                 var obj = GetSubTask();
 
@@ -761,28 +758,28 @@ namespace Bridenia.FW.AsynTask.TaskRun
                     // The sub-job's closed interface type is rebuilt from the type arguments
                     // recorded in SetSubTask, because m_subTask is held as object. If the property
                     // name does not exist, propertyInfo is null and the catch turns it into false.
-                    var tType = typeof(ITaskManagement<,,>).MakeGenericType(TSubArgumentType, TSubResultType,
+                    var subTaskType = typeof(ITaskManagement<,,>).MakeGenericType(TSubArgumentType, TSubResultType,
                         TSubProgressType);
 
-                    var propertyInfo = tType.GetProperty(nameProp);
+                    var propertyInfo = subTaskType.GetProperty(nameProp);
 
                     // For DateRangeItem the lookup returns one item's start or end time chosen by
                     // index and isDateStart, not the whole dictionary. If the index is absent it
                     // falls through and returns false.
-                    if (nameProp == ViewModelHelper.GetPropertyName(perp))
+                    if (nameProp == ViewModelHelper.GetPropertyName(dateRangeItemExpression))
                     {
-                        var dicto = propertyInfo.GetValue(obj) as Dictionary<int, TaskDateRange>;
-                        if (dicto != null)
+                        var dateRanges = propertyInfo.GetValue(obj) as Dictionary<int, TaskDateRange>;
+                        if (dateRanges != null)
                         {
-                            if (dicto.ContainsKey(index))
+                            if (dateRanges.ContainsKey(index))
                             {
                                 if (isDateStart)
                                 {
-                                    value = dicto[index].DateStart;
+                                    value = dateRanges[index].DateStart;
                                 }
                                 else
                                 {
-                                    value = dicto[index].DateEnd;
+                                    value = dateRanges[index].DateEnd;
                                 }
 
                                 return true;
@@ -815,9 +812,9 @@ namespace Bridenia.FW.AsynTask.TaskRun
 
                 if (obj != null)
                 {
-                    var tType = typeof(ITaskManagement<,,>).MakeGenericType(TSubArgumentType, TSubResultType,
+                    var subTaskType = typeof(ITaskManagement<,,>).MakeGenericType(TSubArgumentType, TSubResultType,
                         TSubProgressType);
-                    var propertyInfo = tType.GetProperty(ViewModelHelper.GetPropertyName(propertyExpression));
+                    var propertyInfo = subTaskType.GetProperty(ViewModelHelper.GetPropertyName(propertyExpression));
 
                     propertyInfo.SetValue(obj, value);
 

@@ -134,13 +134,11 @@ namespace Bridenia.FW.AsynTask.TaskRun
             // The product starts at 1, and every factor is byte + 1 (1 to 256), so no factor is
             // ever zero; the long wraps silently on overflow in the default unchecked context.
             long i = 1;
-            Byte bteContador;
             foreach (byte bteByte in Guid.NewGuid().ToByteArray())
             {
-                bteContador = bteByte;
                 // For example, the bytes 3 and 0 give 1 * 4 * 1 = 4; sixteen bytes of up to 256
                 // each overflow a long, so the value wraps rather than growing.
-                i *= ((bteContador) + 1);
+                i *= bteByte + 1;
             }
 
             // Subtracting the current ticks mixes in the time; the "x" format of a negative long
@@ -192,10 +190,8 @@ namespace Bridenia.FW.AsynTask.TaskRun
                     AggregateException flattened = null;
                     if (ex2 is AggregateException)
                     {
-                        AggregateException ex3 = (AggregateException)ex2;
-
                         // Get all the inner exceptions.
-                        ex2 = flattened = ex3.Flatten();
+                        ex2 = flattened = ((AggregateException)ex2).Flatten();
                     }
 
                     while (ex2 != null)
@@ -203,7 +199,7 @@ namespace Bridenia.FW.AsynTask.TaskRun
                         // Count starts at 1, so the outer exception is "Exception No.: 1" and each
                         // inner level adds one.
                         sbHistory.AppendLine()
-                           .AppendFormat("Exception No.: {0} ", count.ToString())
+                           .AppendFormat("Exception No.: {0} ", count)
                            .AppendLine(line);
                         sbHistory.AppendLine(ex2.Message);
                         sbHistory.AppendFormat("Type:   {0}", ex2.GetType().FullName).AppendLine();

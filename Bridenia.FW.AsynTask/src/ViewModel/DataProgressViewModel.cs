@@ -64,20 +64,20 @@ namespace Bridenia.FW.AsynTask.ViewModel
             }
             set
             {
-                int value2;
+                int clampedValue;
 
                 // The value is clamped to 0..ItemMax, so with ItemMax 100, setting 150 stores 100
                 // and setting -3 stores 0.
                 if (value < 0)
-                    value2 = 0;
+                    clampedValue = 0;
                 else if (value > m_itemMax)
-                    value2 = m_itemMax;
+                    clampedValue = m_itemMax;
                 else
-                    value2 = value;
+                    clampedValue = value;
 
                 // The text and percentage are recomputed only when the stored value really
                 // changes; changing ItemMax alone does not refresh them.
-                if (SetProperty(ref m_currentItem, value2, "CurrentItem"))
+                if (SetProperty(ref m_currentItem, clampedValue, "CurrentItem"))
                 {
                     NumberOfTotal = String.Format("{0}/{1}", m_currentItem, m_itemMax);
 
@@ -85,7 +85,7 @@ namespace Bridenia.FW.AsynTask.ViewModel
                     if (m_itemMax == 0)
                         Percentage = 0;
                     else
-                        Percentage = (int)(100 * ((double)value2 / m_itemMax));
+                        Percentage = (int)(100 * ((double)clampedValue / m_itemMax));
                 }
             }
         }

@@ -23,7 +23,7 @@ namespace Bridenia.FW.AsynTask.WinTest.Core
         {
             return Task.Run(() =>
             {
-                Func<ITaskManagement<Process2Model, string, string>, Process2Model, Task> metohodSubTask;
+                Func<ITaskManagement<Process2Model, string, string>, Process2Model, Task> methodSubTask;
                 ITaskManagement<Process2Model, string, string> subTaskMain;
                 Task t;
                 List<Process2Model> result = new List<Process2Model>();
@@ -42,16 +42,16 @@ namespace Bridenia.FW.AsynTask.WinTest.Core
                         // faster SubDoTask1Async.
                         if (i % 2 == 0)
                         {
-                            metohodSubTask = this.SubDoTask2Async;
+                            methodSubTask = this.SubDoTask2Async;
                         }
                         else
                         {
-                            metohodSubTask = this.SubDoTask1Async;
+                            methodSubTask = this.SubDoTask1Async;
                         }
 
                         // The sub-task shares the main task's cancellation source, so cancelling
                         // the main job also stops the sub-job.
-                        subTaskMain = new TaskManagement<Process2Model, string, string>(metohodSubTask, taskMain.CancelToken);
+                        subTaskMain = new TaskManagement<Process2Model, string, string>(methodSubTask, taskMain.CancelToken);
                         // Registers the new sub-task with the main task before it runs, so its
                         // progress is tied to this step.
                         taskMain.SetSubTask<Process2Model, string, string>(subTaskMain);

@@ -18,7 +18,7 @@ namespace Bridenia.FW.AsynTask.WinTest.Core
         {
             return Task.Run(() =>
             {
-                Func<ITaskManagement<string, string, string>, string, Task> metohodSubTask;
+                Func<ITaskManagement<string, string, string>, string, Task> methodSubTask;
                 ITaskManagement<string, string, string> subTaskMain;
                 Task t;
                 string result = null;
@@ -39,15 +39,15 @@ namespace Bridenia.FW.AsynTask.WinTest.Core
                         // SubDoTask1Async.
                         if (i % 2 == 0)
                         {
-                            metohodSubTask = this.SubDoTask2Async;
+                            methodSubTask = this.SubDoTask2Async;
                         }
                         else
                         {
-                            metohodSubTask = this.SubDoTask1Async;
+                            methodSubTask = this.SubDoTask1Async;
                         }
 
                         // Sharing the main cancellation source lets one cancel stop both levels.
-                        subTaskMain = new TaskManagement<string, string, string>(metohodSubTask, taskMain.CancelToken);
+                        subTaskMain = new TaskManagement<string, string, string>(methodSubTask, taskMain.CancelToken);
                         taskMain.SetSubTask<string, string, string>(subTaskMain);
                         do
                         {

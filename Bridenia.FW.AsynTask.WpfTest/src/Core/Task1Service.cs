@@ -20,7 +20,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
         /// </summary>
         public Task<System.Collections.Generic.List<Process1Model>> DoTaskAsync(ITaskManagement<string[], System.Collections.Generic.List<Process1Model>, string> taskMain, string[] fileNames)
         {
-            var task = Task.Run(() =>
+            return Task.Run(() =>
             {
                 var result = new System.Collections.Generic.List<Process1Model>();
 
@@ -73,8 +73,6 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
 
                 return result;
             }, taskMain.CancelToken.Token);
-
-            return task;
         }
 
         /// <summary>
@@ -82,7 +80,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
         /// </summary>
         public Task SubDoTaskAsync(ITaskManagement<Process1Model, string, string> subTaskMain, Process1Model fd)
         {
-            var task = Task.Run(() =>
+            return Task.Run(() =>
             {
                 if (fd != null)
                 {
@@ -107,8 +105,6 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
                 }
 
             }, subTaskMain.CancelToken.Token);
-
-            return task;
         }
     }
 }

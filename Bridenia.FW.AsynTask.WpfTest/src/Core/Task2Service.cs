@@ -20,7 +20,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
         /// </summary>
         public Task<System.Collections.Generic.List<Process2Model>> DoTaskAsync(ITaskManagement<System.Collections.Generic.List<DateTime>, System.Collections.Generic.List<Process2Model>, string> taskMain, System.Collections.Generic.List<DateTime> listDates)
         {
-            var task = Task.Run(() =>
+            return Task.Run(() =>
             {
                 var result = new System.Collections.Generic.List<Process2Model>();
 
@@ -39,20 +39,20 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
                         result.Add(fd);
 
 
-                        Func<ITaskManagement<Process2Model, string, string>, Process2Model, Task> metohodSubTask;
+                        Func<ITaskManagement<Process2Model, string, string>, Process2Model, Task> methodSubTask;
                         // Even indexes (0, 2, 4…) get the slower SubDoTask2Async, and odd indexes
                         // get SubDoTask1Async. So a three-date list runs 2, 1, 2.
                         if (i % 2 == 0)
                         {
-                            metohodSubTask = new Func<ITaskManagement<Process2Model, string, string>, Process2Model, Task>(SubDoTask2Async);
+                            methodSubTask = SubDoTask2Async;
                         }
                         else
                         {
-                            metohodSubTask = new Func<ITaskManagement<Process2Model, string, string>, Process2Model, Task>(SubDoTask1Async);
+                            methodSubTask = SubDoTask1Async;
                         }
                         // Each sub-task shares the parent's cancel source, so cancelling the main
                         // job reaches the current sub-task too.
-                        var subTaskMain = new TaskManagement<Process2Model, string, string>(metohodSubTask, taskMain.CancelToken);
+                        var subTaskMain = new TaskManagement<Process2Model, string, string>(methodSubTask, taskMain.CancelToken);
                         // Registers the new sub-task on the parent before it is run. Each item
                         // replaces the previous registration.
                         taskMain.SetSubTask<Process2Model, string, string>(subTaskMain);
@@ -86,8 +86,6 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
 
                 return result;
             }, taskMain.CancelToken.Token);
-
-            return task;
         }
 
         /// <summary>
@@ -96,7 +94,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
         public Task SubDoTask1Async(ITaskManagement<Process2Model, string, string> subTaskMain, Process2Model fd)
         {
 
-            var task = Task.Run(() =>
+            return Task.Run(() =>
             {
                 if (fd != null)
                 {
@@ -120,8 +118,6 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
                 }
 
             }, subTaskMain.CancelToken.Token);
-
-            return task;
         }
 
         /// <summary>
@@ -129,7 +125,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
         /// </summary>
         public Task SubDoTask2Async(ITaskManagement<Process2Model, string, string> subTaskMain, Process2Model fd)
         {
-            var task = Task.Run(() =>
+            return Task.Run(() =>
             {
                 if (fd != null)
                 {
@@ -154,8 +150,6 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
                 }
 
             }, subTaskMain.CancelToken.Token);
-
-            return task;
         }
     }
 }

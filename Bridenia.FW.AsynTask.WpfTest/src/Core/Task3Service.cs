@@ -19,7 +19,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
         /// </summary>
         public Task<System.Collections.Generic.List<Process1Model>> DoTaskAsync(ITaskManagement<string[], System.Collections.Generic.List<Process1Model>, string> taskMain, string[] fileNames)
         {
-            var task = Task.Run(() =>
+            return Task.Run(() =>
             {
                 var result = new System.Collections.Generic.List<Process1Model>();
 
@@ -51,8 +51,6 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
 
                 return result;
             }, taskMain.CancelToken.Token);
-
-            return task;
         }
     }
 }

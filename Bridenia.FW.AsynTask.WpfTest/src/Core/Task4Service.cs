@@ -18,7 +18,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
         /// </summary>
         public Task<string> DoTaskAsync(ITaskManagement<string, string, string> taskMain, string sText)
         {
-            var task = Task.Run(() =>
+            return Task.Run(() =>
             {
                 string result = null;
 
@@ -35,20 +35,20 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
                         // Do Process
                         result += sText[i];
 
-                        Func<ITaskManagement<string, string, string>, string, Task> metohodSubTask;
+                        Func<ITaskManagement<string, string, string>, string, Task> methodSubTask;
                         // Even character positions get SubDoTask2Async and odd positions get
                         // SubDoTask1Async.
                         if (i % 2 == 0)
                         {
-                            metohodSubTask = new Func<ITaskManagement<string, string, string>, string, Task>(SubDoTask2Async);
+                            methodSubTask = SubDoTask2Async;
                         }
                         else
                         {
-                            metohodSubTask = new Func<ITaskManagement<string, string, string>, string, Task>(SubDoTask1Async);
+                            methodSubTask = SubDoTask1Async;
                         }
                         // The sub-task shares the parent's cancel source, and a fresh one is built
                         // and registered for every character.
-                        var subTaskMain = new TaskManagement<string, string, string>(metohodSubTask, taskMain.CancelToken);
+                        var subTaskMain = new TaskManagement<string, string, string>(methodSubTask, taskMain.CancelToken);
                         taskMain.SetSubTask<string, string, string>(subTaskMain);
 
 
@@ -80,8 +80,6 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
 
                 return result;
             }, taskMain.CancelToken.Token);
-
-            return task;
         }
 
         /// <summary>
@@ -90,7 +88,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
         /// </summary>
         public Task SubDoTask1Async(ITaskManagement<string, string, string> subTaskMain, string sText)
         {
-            var task = Task.Run(() =>
+            return Task.Run(() =>
             {
                 if (!string.IsNullOrEmpty(sText))
                 {
@@ -114,8 +112,6 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
                 }
 
             }, subTaskMain.CancelToken.Token);
-
-            return task;
         }
 
         /// <summary>
@@ -123,7 +119,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
         /// </summary>
         public Task SubDoTask2Async(ITaskManagement<string, string, string> subTaskMain, string sText)
         {
-            var task = Task.Run(() =>
+            return Task.Run(() =>
             {
                 if (!string.IsNullOrEmpty(sText))
                 {
@@ -147,8 +143,6 @@ namespace Bridenia.FW.AsynTask.WpfTest.Core
                 }
 
             }, subTaskMain.CancelToken.Token);
-
-            return task;
         }
     }
 }

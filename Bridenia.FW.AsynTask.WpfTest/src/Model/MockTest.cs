@@ -24,15 +24,15 @@ namespace Bridenia.FW.AsynTask.WpfTest.Model
         /// </summary>
         public static List<DateTime> GetListDates()
         {
-            int dat = 30;
+            int count = 30;
             List<DateTime> lstDates = new List<DateTime>();
             // Starts one day before the window so the first AddDays(1) in the loop lands on today
             // minus 30; the result runs from today minus 30 to yesterday, never including today.
-            DateTime datLast = DateTime.Now.Date.AddDays(-(dat + 1));
-            for (int i = 0; i < dat; i++)
+            DateTime date = DateTime.Now.Date.AddDays(-(count + 1));
+            for (int i = 0; i < count; i++)
             {
-                datLast = datLast.AddDays(1);
-                lstDates.Add(datLast);
+                date = date.AddDays(1);
+                lstDates.Add(date);
             }
             return lstDates;
         }

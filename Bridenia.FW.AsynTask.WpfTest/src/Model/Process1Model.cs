@@ -42,9 +42,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Model
         {
             // Timestamp is printed as raw ticks, counted in 100-nanosecond units. For example, one
             // second after DateTime.MinValue prints as 10000000.
-            string result = string.Format("File: {0} Timestamp: {1}", this.Filename, this.Timestamp.Ticks);
-
-            return result;
+            return string.Format("File: {0} Timestamp: {1}", this.Filename, this.Timestamp.Ticks);
         }
 
         #endregion Overrides

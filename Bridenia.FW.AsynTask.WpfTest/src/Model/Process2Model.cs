@@ -42,9 +42,7 @@ namespace Bridenia.FW.AsynTask.WpfTest.Model
         {
             // Only the date part is printed. Two values differing only in time of day produce the
             // same text.
-            string result = string.Format("Date process: {0} Result: {1}", this.DateProcess.ToString("yyyy-MM-dd"), this.Result);
-
-            return result;
+            return string.Format("Date process: {0} Result: {1}", this.DateProcess.ToString("yyyy-MM-dd"), this.Result);
         }
 
         #endregion Overrides
